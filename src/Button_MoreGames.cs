@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Button_MoreGames : MonoBehaviour
+{
+	public void Update()
+	{
+		Button.HitCheck(collider, Hit);
+	}
+	
+	public void Hit() 
+	{
+		Animation a = animation;
+		if (a != null && !a.isPlaying)
+		{
+			a.Play();
+			if (audio && PlayerPrefs.GetInt( DatasProfile.SOUND_MUTE)==0)
+				audio.Play();
+			
+			Application.OpenURL("http://www.gamestudio.example/games.html");	
+		}		
+	}
+}

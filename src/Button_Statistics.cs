@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Button_Statistics : MonoBehaviour
+{
+	public Statistics statistics;
+	
+	public void Update()
+	{
+		Button.HitCheck(collider, Hit);
+	}
+	
+	public void Hit() 
+	{
+		Animation a = animation;
+		if (a != null && !a.isPlaying)
+		{
+			a.Play();
+			if (audio && PlayerPrefs.GetInt( DatasProfile.SOUND_MUTE)==0)
+				audio.Play();
+			
+			statistics.enabled = true;			
+		}		
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeleteProfile : MonoBehaviour
+{
+	public void Start()
+	{
+		PlayerPrefs.DeleteAll();
+	}
+}
