@@ -1,0 +1,190 @@
+// The example host: does Unity's part for the game's scripts. It builds the scenes in code (Scenes),
+// starts one, then runs typed commands (input devices, screen and editor) one a line from stdin.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Host.Start(args.Length > 0 ? args[0] : "menu");
+		string line;
+		while (!PlayerLoop.HasQuit && (line = Console.ReadLine()) != null)
+			Host.Run(line);
+	}
+}
+
+/// <summary>The command loop, shared by Program and the tests.</summary>
+public static class Host
+{
+	static bool registered;
+
+	/// <summary>Registers the scenes (once) and loads the named one.</summary>
+	public static void Start(string scene)
+	{
+		if (!registered)
+			Scenes.Register();
+		registered = true;
+		PlayerLoop.Load(scene);
+		PlayerLoop.Frame();
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>Runs one command line. Input commands run at least one frame; show, find, prefs,
+	/// gizmos and edit only look (a frame would change what they show, or leave edit mode).</summary>
+	public static void Run(string line)
+	{
+		line = line.Trim();
+		if (line.Length == 0 || line.StartsWith("#"))
+			return;
+		string[] a = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		string rest = line.Substring(a[0].Length).Trim();
+		int h = Screen.height;
+		try
+		{
+			switch (a[0])
+			{
+				case "wait": Wait(F(a[1])); break;
+				case "click":
+					if (a.Length > 2 && float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x))
+						Input.Click(x, h - F(a[2]));
+					else
+					{
+						GameObject go = Find(rest).FirstOrDefault();
+						if (go == null) { Console.WriteLine("no object " + rest); return; }
+						Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+						Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "click {0} at {1:0} {2:0}", rest, p.x, h - p.y));
+						Input.Click(p.x, p.y);
+					}
+					PlayerLoop.Frame();
+					break;
+				case "touch": Touches(new Vector2(F(a[1]), h - F(a[2])), Vector2.zero, Math.Max(2, (int)Math.Round(F(a[3]) * 60))); break;
+				case "drag": Touches(new Vector2(F(a[1]), h - F(a[2])), new Vector2(F(a[3]), -F(a[4])), 12); break;
+				case "key": { KeyCode k = Key(a[1]); PlayerLoop.Frame(); Input.Hold(k, false); break; }
+				case "hold": { KeyCode k = Key(a[1]); Wait(F(a[2])); Input.Hold(k, false); break; }
+				case "type": GUILayout.typed = rest; PlayerLoop.Frame(); break;
+				case "press": GUILayout.pressed = rest; PlayerLoop.Frame(); break;
+				case "select": GUILayout.selected = rest; PlayerLoop.Frame(); break;
+				case "show": Show(); break;
+				case "find": FindCommand(rest); break;
+				case "prefs": Prefs(); break;
+				case "gizmos": DrawGizmos(); break;
+				case "edit": PlayerLoop.Edit(a[1]); break;
+				case "load": PlayerLoop.Load(a[1]); PlayerLoop.Frame(); break;
+				case "quit": Application.Quit(); break;
+				default: Console.WriteLine("unknown command: " + line); break;
+			}
+		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+		{
+			Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
+		}
+	}
+
+	static void Wait(float s)
+	{
+		if (s < 1f / 60f)
+			PlayerLoop.Frame();
+		else
+			PlayerLoop.Run(s);
+	}
+
+	/// <summary>Parses a KeyCode name and presses it (down this frame, then held).</summary>
+	static KeyCode Key(string name)
+	{
+		KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+		Input.Press(k);
+		return k;
+	}
+
+	/// <summary>One touch over frames: Began at p, then moves of d spread over the middle frames
+	/// (Stationary when d is zero), Ended on the last frame.</summary>
+	static void Touches(Vector2 p, Vector2 d, int frames)
+	{
+		Vector2 step = d / (frames - 2);
+		for (int i = 0; i < frames; i++)
+		{
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended
+				: d == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved;
+			Vector2 delta = phase == TouchPhase.Moved ? step : Vector2.zero;
+			p += delta;
+			Input.SetTouches(new Touch { fingerId = 0, position = p, deltaPosition = delta, phase = phase });
+			PlayerLoop.Frame();
+		}
+		Input.SetTouches();
+	}
+
+	static void Show()
+	{
+		foreach (string s in GUI.LastFrame)
+			Console.WriteLine(s);
+		foreach (TextMesh t in PlayerLoop.Live<TextMesh>())
+			Console.WriteLine("text " + t.name + ": " + t.text);
+	}
+
+	/// <summary>Scene objects named so: live ones, then inactive ones the builder made.</summary>
+	static IEnumerable<GameObject> Find(string name)
+	{
+		var all = PlayerLoop.Live<Transform>().Select(t => t.gameObject)
+			.Concat(Scenes.Built.Where(g => g != null && !Scenes.IsAsset(g.transform)));
+		return all.Where(g => g.name == name).Distinct();
+	}
+
+	static void FindCommand(string name)
+	{
+		bool any = false;
+		foreach (GameObject go in Find(name))
+		{
+			any = true;
+			Vector3 p = go.transform.position;
+			var on = new List<string>();
+			var off = new List<string>();
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				if (c is Transform) continue;
+				bool enabled = c is Behaviour b ? b.enabled : c is Collider col ? col.enabled : c is Renderer r ? r.enabled : true;
+				(enabled ? on : off).Add(c.GetType().Name);
+			}
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) {4}: {5}{6}",
+				name, p.x, p.y, p.z, go.activeInHierarchy ? "active" : "inactive", string.Join(", ", on),
+				off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
+		}
+		if (!any)
+			Console.WriteLine("no object " + name);
+	}
+
+	/// <summary>Prints the saved PlayerPrefs: the stand-in's file, as it is.</summary>
+	static void Prefs()
+	{
+		string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt";
+		if (!File.Exists(path)) { Console.WriteLine("no saved prefs"); return; }
+		foreach (string s in File.ReadAllLines(path))
+			Console.WriteLine("pref " + s);
+	}
+
+	/// <summary>Calls OnDrawGizmos and OnDrawGizmosSelected of every component, as the editor's
+	/// scene view does, then prints the draws.</summary>
+	static void DrawGizmos()
+	{
+		Gizmos.Drawn.Clear();
+		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		foreach (MonoBehaviour m in PlayerLoop.Live<MonoBehaviour>().ToList())
+			foreach (string method in new[] { "OnDrawGizmos", "OnDrawGizmosSelected" })
+			{
+				MethodInfo mi = m.GetType().GetMethod(method, all, null, Type.EmptyTypes, null);
+				if (mi == null || m == null) continue;
+				Gizmos.matrix = Matrix4x4.identity;
+				Gizmos.color = Color.white;
+				try { mi.Invoke(m, null); }
+				catch (TargetInvocationException e) { Console.WriteLine("exception in " + m.GetType().Name + "." + method + ": " + e.InnerException.Message); }
+			}
+		foreach (string s in Gizmos.Drawn)
+			Console.WriteLine(s);
+	}
+}
