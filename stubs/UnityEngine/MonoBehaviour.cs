@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine (the host, not rebuilt): scripts, with Invoke and coroutines.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started;
+
+		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, Time.time + time); }
+
+		/// <summary>Runs the routine to its first yield now, then on once a frame; a yielded WWW
+		/// holds it until the request is done.</summary>
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			Coroutine c = new Coroutine(this, routine);
+			if (c.Step()) PlayerLoop.AddCoroutine(c);
+			return c;
+		}
+	}
+
+	public sealed class Coroutine
+	{
+		internal readonly MonoBehaviour owner;
+		readonly IEnumerator routine;
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
+
+		internal bool Waiting
+		{
+			get { WWW w = routine.Current as WWW; return w != null && !w.isDone; }
+		}
+		/// <summary>Advances to the next yield; false once the routine has ended.</summary>
+		internal bool Step() { return routine.MoveNext(); }
+	}
+}
