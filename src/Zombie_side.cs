@@ -165,8 +165,8 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         string tag = c.tag;
         float forceAttack = 50;
         GuyAttack.Attack attack = guyAttack.attack;
-        // A left-hand collider counts only while the attack is none, as written.
-        if (tag == Tags.GUY_HIT_HAND_L && attack == GuyAttack.Attack.none) {
+        // A left-hand collider counts only while the attack is no.
+        if (tag == Tags.GUY_HIT_HAND_L && attack == GuyAttack.Attack.no) {
             destroyMe = true;
         } else
         if (tag == Tags.GUY_HIT_HAND_R && attack == GuyAttack.Attack.rightHand) {
