@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves an object along an axis either at constant speed between two ends or on a cosine swing;
-/// stays disabled until Init is called.
+/// stays disabled until its ground piece comes into view (BunngleOnView calls Init).
 /// </summary>
 [AddComponentMenu("Scripts/FX/FX_LineMover")]
 public class FX_LineMover : MonoBehaviour
@@ -33,10 +33,19 @@ public class FX_LineMover : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Uns the pause game.
+	/// Resumes after the pause, once Init has run.
 	/// </summary>
-	public void UnPauseGame()
+	public void NoPauseGame()
 	{
+		enabled=tForm!=null;
+	}
+
+	/// <summary>
+	/// The ground piece holding this mover has been placed and came into view.
+	/// </summary>
+	public void BunngleOnView()
+	{
+		Init();
 		enabled=true;
 	}
 

@@ -140,6 +140,12 @@ public class GuyGUI : MonoBehaviour
 		GUI.BeginGroup(energy);
 		GUI.DrawTexture(imgELivePos, imgEnergyLive);
 		GUI.EndGroup();
+
+		DrawControlerButton(imgMoveL, flipVirtualControl ? buttonMoveLPositionF : buttonMoveLPosition, buttonMoveL);
+		DrawControlerButton(imgMoveR, flipVirtualControl ? buttonMoveRPositionF : buttonMoveRPosition, buttonMoveR);
+		DrawControlerButton(imgHit, flipVirtualControl ? buttonHitPositionF : buttonHitPosition, buttonHit);
+		DrawControlerButton(imgSlide, flipVirtualControl ? buttonSlidePositionF : buttonSlidePosition, buttonSlide);
+		DrawControlerButton(imgJump, flipVirtualControl ? buttonJumpPositionF : buttonJumpPosition, buttonJump);
 		
 		GUI.skin = pauseSkin;
 		
@@ -161,6 +167,8 @@ public class GuyGUI : MonoBehaviour
 
 	public void Update()
 	{
+		TouchEvents();
+
 		if(timeCointKilledZombie <= 0f) {
 			countKilledZombie = PlayerPrefs.GetInt(DatasProfile.SPLATTE_COUNT_CURENT);
 			timeCointKilledZombie = 0.5f;
@@ -241,6 +249,17 @@ public class GuyGUI : MonoBehaviour
 	private void Pause()
 	{
 		guiPause.SendMessage("Pause", SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// Draws a virtual button in the joystick area, brighter while pressed.
+	/// </summary>
+	private void DrawControlerButton(Texture2D img, Rect button, bool pressed)
+	{
+		button.x += joyZone.x;
+		button.y += joyZone.y;
+		GUI.color = new Color(1f, 1f, 1f, (pressed ? buttonAlfaOn : buttonAlfa) * colorAlfaCount);
+		GUI.DrawTexture(button, img);
 	}
 
 	/// <summary>

@@ -27,9 +27,9 @@ public class PendulumTransformRot : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Uns the pause game.
+	/// Resumes after the pause.
 	/// </summary>
-	public void UnPauseGame()
+	public void NoPauseGame()
 	{
 		enabled=true;
 	}
