@@ -10,17 +10,21 @@ namespace UnityEngine
 	/// <summary>Starts a GET of url when made; a coroutine that yields it resumes once isDone.</summary>
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient();
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
 		readonly string _url;
+		readonly Task task;
 		string _text = "", _error;
-		volatile bool done;
 
 		public WWW(string url)
 		{
 			_url = url;
-			Task.Run(Get);
+			task = Task.Run(Get);
 		}
+
+		/// <summary>For the coroutine runner: blocks until the answer or an error arrived (10 s at most),
+		/// so that a coroutine yielding this resumes on its next frame, as frames here take no real time.</summary>
+		internal void Wait() { task.Wait(); }
 
 		async Task Get()
 		{
@@ -33,15 +37,14 @@ namespace UnityEngine
 			} catch (Exception e) {
 				_error = e.Message;
 			}
-			done = true;
 		}
 
 		public string url { get { return _url; } }
 		/// <summary>True once the answer or an error arrived.</summary>
-		public bool isDone { get { return done; } }
+		public bool isDone { get { return task.IsCompleted; } }
 		/// <summary>The body of the answer ("" until done or when none came).</summary>
-		public string text { get { return done ? _text : ""; } }
+		public string text { get { return isDone ? _text : ""; } }
 		/// <summary>Null, or what went wrong (a non-2xx status is an error too).</summary>
-		public string error { get { return done ? _error : null; } }
+		public string error { get { return isDone ? _error : null; } }
 	}
 }
