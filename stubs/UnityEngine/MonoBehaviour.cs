@@ -9,8 +9,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, Time.time + time); }
 
-		/// <summary>Runs the routine to its first yield now, then on once a frame; a yielded WWW
-		/// holds it until the request is done.</summary>
+		/// <summary>Runs the routine to its first yield now, then on once a frame.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine(this, routine);
@@ -25,11 +24,13 @@ namespace UnityEngine
 		readonly IEnumerator routine;
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-		internal bool Waiting
+		/// <summary>Advances to the next yield; false once the routine has ended. A yielded WWW is
+		/// waited for first, as frames here take no real time.</summary>
+		internal bool Step()
 		{
-			get { WWW w = routine.Current as WWW; return w != null && !w.isDone; }
+			WWW w = routine.Current as WWW;
+			if (w != null) w.Wait();
+			return routine.MoveNext();
 		}
-		/// <summary>Advances to the next yield; false once the routine has ended.</summary>
-		internal bool Step() { return routine.MoveNext(); }
 	}
 }

@@ -158,7 +158,7 @@ namespace UnityEngine
 			{
 				MonoBehaviour owner = c.Key.owner;
 				if (owner == null || !owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-				if (c.Value == frameCount || c.Key.Waiting) continue;
+				if (c.Value == frameCount) continue;
 				if (!Guard(owner, "coroutine", c.Key.Step)) coroutines.Remove(c);
 			}
 		}
