@@ -181,7 +181,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class GUISkin : ScriptableObject
+	public class GUISkin : Object
 	{
 		public GUIStyle box = new GUIStyle();
 	}
