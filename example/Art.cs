@@ -35,7 +35,7 @@ public static partial class Scenes
 		return c;
 	}
 
-	static Material Mat(string tex) { return new Material(Shader.Find("Diffuse")) { mainTexture = Tex(tex) }; }
+	static Material Mat(string tex) { return new Material { name = tex, mainTexture = Tex(tex) }; }
 
 	static GameObject Go(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null)
 	{

@@ -33,7 +33,7 @@ public static partial class Scenes
 	static Guy MakeGuy(GUIPause pause, GUIGameOver over)
 	{
 		GameObject g = Go("Guy");
-		Body(g, false).constraints = RigidbodyConstraints.FreezeRotation;
+		Body(g, false);
 		Capsule(g, 1.8f, 0.3f);
 		Sound(g, "guy", 0.1f);
 		var s = Add<GuySound>(g);
@@ -107,7 +107,7 @@ public static partial class Scenes
 		GameObject w = Go(name, bone, 0, y, 0.7f, tag);
 		Box(w, Vector3.zero, V(0.6f, 0.7f, 1.2f), true);
 		Sound(w, "swing", 0.3f);
-		Anim(w, Clip(name + "_swing", 0.3f)).playAutomatically = false;
+		Anim(w, Clip(name + "_swing", 0.3f));
 		var s = Add<GuyWeaponSound>(w);
 		s.hit1 = Snd("weapon_hit1");
 		s.hit2 = Snd("weapon_hit2");
@@ -117,7 +117,7 @@ public static partial class Scenes
 	{
 		GameObject go = Go("GUIPause");
 		AnimationClip backClip = Clip("backPause", 0.5f);
-		Anim(go, Clip("showPause", 0.5f), backClip, Clip("resumePause", 0.5f)).playAutomatically = false;
+		Anim(go, Clip("showPause", 0.5f), backClip, Clip("resumePause", 0.5f));
 		Sound(go, "pause", 0.5f);
 		var p = Add<GUIPause>(go);
 		p.enabled = false;
@@ -135,7 +135,7 @@ public static partial class Scenes
 	{
 		GameObject go = Go("GUIGameOver");
 		AnimationClip backClip = Clip("backGame", 0.5f), againClip = Clip("aganGame", 0.5f);
-		Anim(go, Clip("showGame", 0.5f), backClip, againClip).playAutomatically = false;
+		Anim(go, Clip("showGame", 0.5f), backClip, againClip);
 		Sound(go, "game_over", 1.5f);
 		var o = Add<GUIGameOver>(go);
 		o.enabled = false;
@@ -286,6 +286,12 @@ public static partial class Scenes
 		Ground(p, 0, 30);
 		Area(p, 0, 15, zombie, 2 * n);
 		Insert(p, 0, 27, barrel);
+		GameObject saw = Go("FX_LineMover", p, 3, 1, 5);
+		Rend<MeshRenderer>(saw, "saw");
+		var line = Add<FX_LineMover>(saw);
+		line.lineMove = true;
+		line.speed = 2;
+		line.dystans = 2;
 		p = Piece("lvl-01_2", null, 100, 40);
 		Ground(p, 0, 30);
 		Insert(p, 0, 8, cone);
@@ -341,12 +347,6 @@ public static partial class Scenes
 		rotate.startRotation = V(1, 1, 0);
 		rotate.stopRotation = V(-1, 1, 0);
 		rotate.timeToMove = 0.5f;
-		GameObject saw = Go("FX_LineMover", p, 3, 1, 25);
-		Rend<MeshRenderer>(saw, "saw");
-		var line = Add<FX_LineMover>(saw);
-		line.lineMove = true;
-		line.speed = 2;
-		line.dystans = 2;
 	}
 
 	/// <summary>Roofs: a start roof, then two levels of two roofs each handed out by the package in

@@ -10,7 +10,7 @@ public static partial class Scenes
 		GameObject go = Go(name, null, x, y, 0);
 		Box(go, Vector3.zero, V(w, h, 0.2f));
 		Rend<MeshRenderer>(go, name.ToLower());
-		Anim(go, Clip("button_press", 0.3f)).playAutomatically = false;
+		Anim(go, Clip("button_press", 0.3f));
 		Sound(go, "button_click", 0.2f);
 		return Add<T>(go);
 	}
@@ -79,7 +79,7 @@ public static partial class Scenes
 	static Statistics Stats()
 	{
 		GameObject go = Go("Statistics");
-		Anim(go, Clip("showStats", 0.5f), Clip("exitStats", 0.5f)).playAutomatically = false;
+		Anim(go, Clip("showStats", 0.5f), Clip("exitStats", 0.5f));
 		var s = Add<Statistics>(go);
 		s.enabled = false;
 		s.bgPos = new Rect(400, 240, 800, 480);

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -107,11 +106,12 @@ public static class Host
 	/// (Stationary when d is zero), Ended on the last frame.</summary>
 	static void Touches(Vector2 p, Vector2 d, int frames)
 	{
-		Vector2 step = d / (frames - 2);
+		Vector2 step = d * (1f / (frames - 2));
+		bool still = d.x == 0 && d.y == 0;
 		for (int i = 0; i < frames; i++)
 		{
 			TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended
-				: d == Vector2.zero ? TouchPhase.Stationary : TouchPhase.Moved;
+				: still ? TouchPhase.Stationary : TouchPhase.Moved;
 			Vector2 delta = phase == TouchPhase.Moved ? step : Vector2.zero;
 			p += delta;
 			Input.SetTouches(new Touch { fingerId = 0, position = p, deltaPosition = delta, phase = phase });
@@ -124,20 +124,27 @@ public static class Host
 	{
 		foreach (string s in GUI.LastFrame)
 			Console.WriteLine(s);
-		foreach (TextMesh t in PlayerLoop.Live<TextMesh>())
+		foreach (TextMesh t in Live<TextMesh>())
 			Console.WriteLine("text " + t.name + ": " + t.text);
+	}
+
+	/// <summary>Components of the live scene objects (active, not assets).</summary>
+	static IEnumerable<T> Live<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>();
 	}
 
 	/// <summary>Scene objects named so: live ones, then inactive ones the builder made.</summary>
 	static IEnumerable<GameObject> Find(string name)
 	{
-		var all = PlayerLoop.Live<Transform>().Select(t => t.gameObject)
+		var all = Live<Transform>().Select(t => t.gameObject)
 			.Concat(Scenes.Built.Where(g => g != null && !Scenes.IsAsset(g.transform)));
 		return all.Where(g => g.name == name).Distinct();
 	}
 
 	static void FindCommand(string name)
 	{
+		List<Component> live = Live<Component>().ToList();
 		bool any = false;
 		foreach (GameObject go in Find(name))
 		{
@@ -145,26 +152,25 @@ public static class Host
 			Vector3 p = go.transform.position;
 			var on = new List<string>();
 			var off = new List<string>();
-			foreach (Component c in go.GetComponents<Component>())
+			foreach (Component c in live.Where(c => c.gameObject == go && !(c is Transform)))
 			{
-				if (c is Transform) continue;
 				bool enabled = c is Behaviour b ? b.enabled : c is Collider col ? col.enabled : c is Renderer r ? r.enabled : true;
 				(enabled ? on : off).Add(c.GetType().Name);
 			}
-			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) {4}: {5}{6}",
-				name, p.x, p.y, p.z, go.activeInHierarchy ? "active" : "inactive", string.Join(", ", on),
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) {4}{5}{6}",
+				name, p.x, p.y, p.z, go.activeInHierarchy ? "active" : "inactive", on.Count > 0 ? ": " + string.Join(", ", on) : "",
 				off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
 		}
 		if (!any)
 			Console.WriteLine("no object " + name);
 	}
 
-	/// <summary>Prints the saved PlayerPrefs: the stand-in's file, as it is.</summary>
 	static void Prefs()
 	{
-		string path = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt";
-		if (!File.Exists(path)) { Console.WriteLine("no saved prefs"); return; }
-		foreach (string s in File.ReadAllLines(path))
+		string[] saved = PlayerPrefs.Saved();
+		if (saved.Length == 0)
+			Console.WriteLine("no saved prefs");
+		foreach (string s in saved)
 			Console.WriteLine("pref " + s);
 	}
 
@@ -174,7 +180,7 @@ public static class Host
 	{
 		Gizmos.Drawn.Clear();
 		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		foreach (MonoBehaviour m in PlayerLoop.Live<MonoBehaviour>().ToList())
+		foreach (MonoBehaviour m in Live<MonoBehaviour>().ToList())
 			foreach (string method in new[] { "OnDrawGizmos", "OnDrawGizmosSelected" })
 			{
 				MethodInfo mi = m.GetType().GetMethod(method, all, null, Type.EmptyTypes, null);
