@@ -11,6 +11,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
+		UnityEngine.Random.seed = 1;	// the same input gives the same run
 		Host.Start(args.Length > 0 ? args[0] : "menu");
 		string line;
 		while (!PlayerLoop.HasQuit && (line = Console.ReadLine()) != null)
@@ -65,8 +66,8 @@ public static class Host
 					break;
 				case "touch": Touches(new Vector2(F(a[1]), h - F(a[2])), Vector2.zero, Math.Max(2, (int)Math.Round(F(a[3]) * 60))); break;
 				case "drag": Touches(new Vector2(F(a[1]), h - F(a[2])), new Vector2(F(a[3]), -F(a[4])), 12); break;
-				case "key": { KeyCode k = Key(a[1]); PlayerLoop.Frame(); Input.Hold(k, false); break; }
-				case "hold": { KeyCode k = Key(a[1]); Wait(F(a[2])); Input.Hold(k, false); break; }
+				case "key": Key(a[1]); PlayerLoop.Frame(); break;
+				case "hold": { KeyCode k = Key(a[1]); Input.Hold(k, true); Wait(F(a[2])); Input.Hold(k, false); break; }
 				case "type": GUILayout.typed = rest; PlayerLoop.Frame(); break;
 				case "press": GUILayout.pressed = rest; PlayerLoop.Frame(); break;
 				case "select": GUILayout.selected = rest; PlayerLoop.Frame(); break;
@@ -94,7 +95,7 @@ public static class Host
 			PlayerLoop.Run(s);
 	}
 
-	/// <summary>Parses a KeyCode name and presses it (down this frame, then held).</summary>
+	/// <summary>Parses a KeyCode name and presses it (down, and held, this frame).</summary>
 	static KeyCode Key(string name)
 	{
 		KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
