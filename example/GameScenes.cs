@@ -17,7 +17,12 @@ public static partial class Scenes
 		Add<Light>(light);
 		Add<example>(light).duration = 2;
 
-		Guy guy = MakeGuy(PauseMenu(back, music), GameOverMenu(back, again));
+		// The guy is made before the pause menu, so that his Update (Escape pauses) runs before
+		// GUIPause's (Escape resumes) in a frame.
+		Guy guy = MakeGuy();
+		GuyGUI gui = guy.GetComponent<GuyGUI>();
+		gui.guiPause = PauseMenu(back, music);
+		gui.guiGameOver = GameOverMenu(back, again);
 		GameObject cam = Cam(0, 2.2f, -4.25f);
 		Add<CameraControl>(cam).guyControl = guy;
 		GameObject cliner = Go("GuyCliner", cam, 0, 0, -4);
@@ -30,7 +35,7 @@ public static partial class Scenes
 			RunnerGround(cam, splatter);
 	}
 
-	static Guy MakeGuy(GUIPause pause, GUIGameOver over)
+	static Guy MakeGuy()
 	{
 		GameObject g = Go("Guy");
 		Body(g, false);
@@ -62,8 +67,6 @@ public static partial class Scenes
 		Add<GuyAttack>(g);
 		Add<GuyDie>(g);
 		var gui = Add<GuyGUI>(g);
-		gui.guiPause = pause;
-		gui.guiGameOver = over;
 		gui.imgGuiEnergy = Tex("energy_bg");
 		gui.imgEnergyLive = Tex("energy_live");
 		gui.imgPause = Tex("pause");

@@ -150,7 +150,7 @@ public static class Host
 		foreach (GameObject go in Find(name))
 		{
 			any = true;
-			Vector3 p = go.transform.position;
+			Vector3 p = go.transform.position, e = go.transform.eulerAngles;
 			var on = new List<string>();
 			var off = new List<string>();
 			foreach (Component c in live.Where(c => c.gameObject == go && !(c is Transform)))
@@ -158,9 +158,9 @@ public static class Host
 				bool enabled = c is Behaviour b ? b.enabled : c is Collider col ? col.enabled : c is Renderer r ? r.enabled : true;
 				(enabled ? on : off).Add(c.GetType().Name);
 			}
-			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) {4}{5}{6}",
-				name, p.x, p.y, p.z, go.activeInHierarchy ? "active" : "inactive", on.Count > 0 ? ": " + string.Join(", ", on) : "",
-				off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) rot ({4:0}, {5:0}, {6:0}) {7}{8}{9}",
+				name, p.x, p.y, p.z, e.x, e.y, e.z, go.activeInHierarchy ? "active" : "inactive",
+				on.Count > 0 ? ": " + string.Join(", ", on) : "", off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
 		}
 		if (!any)
 			Console.WriteLine("no object " + name);
