@@ -22,14 +22,10 @@ public static class Program
 /// <summary>The command loop, shared by Program and the tests.</summary>
 public static class Host
 {
-	static bool registered;
-
-	/// <summary>Registers the scenes (once) and loads the named one.</summary>
+	/// <summary>Registers the scenes and loads the named one.</summary>
 	public static void Start(string scene)
 	{
-		if (!registered)
-			Scenes.Register();
-		registered = true;
+		Scenes.Register();
 		PlayerLoop.Load(scene);
 		PlayerLoop.Frame();
 	}
