@@ -50,7 +50,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reading material or materials gives this renderer its own copies of the materials
-	/// it was given, as in Unity; setting them shares the given ones again.</summary>
+	/// it was given, as in Unity; setting them shares the given ones again. A clone (its array is
+	/// copied by Instantiate) makes its own copies when read.</summary>
 	public class Renderer : Component
 	{
 		public bool enabled = true;
@@ -84,12 +85,6 @@ namespace UnityEngine
 				mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)", owner = this };
 			}
 			return mats[i];
-		}
-
-		/// <summary>Core: the clone gets its own array, and makes its own material copies when read.</summary>
-		internal override void OnCloned(Component source)
-		{
-			mats = (Material[])mats.Clone();
 		}
 	}
 
