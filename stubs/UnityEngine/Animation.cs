@@ -106,8 +106,8 @@ namespace UnityEngine
 			return Play(c.name);
 		}
 
-		/// <summary>Starts the state from 0 (a playing one keeps its time) and stops the others
-		/// of its layer, or all of them.</summary>
+		/// <summary>Starts the state from 0 (a playing one keeps its time, as Unity documents) and
+		/// stops the others of its layer, or all of them, dropping those queued there too.</summary>
 		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
 		{
 			AnimationState s = this[animation];
