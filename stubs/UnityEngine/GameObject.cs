@@ -28,6 +28,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
 		public bool activeSelf { get { return activeState; } internal set { activeState = value; } }
 		public bool activeInHierarchy
 		{
