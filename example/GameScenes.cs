@@ -376,13 +376,13 @@ public static partial class Scenes
 		Ground(p, 24, 30, -1.5f);
 		Insert(p, 0, 10, barrel);
 		Insert(p, 0, 18, crate);
-		GameObject colliders = Go("colliders", p, 0, 0, 24.5f);
+		GameObject colliders = Go("colliders", p, 0, 0, 25.2f);
 		Box(Go("fall", colliders, 0, 0, 0, Tags.FALL_GUY), V(0, 1, 0), V(10, 2, 1), true);
 		Add<Fx_ColliView2>(colliders).mat = Mat("colli_view");
 
 		p = Roof("lvl-02_0", level2, 0).gameObject;
 		Ground(p, 0, 24);
-		Box(Go("fall", p, 0, 0, 24.5f, Tags.FALL_GUY), V(0, 1, 0), V(10, 2, 1), true);
+		Box(Go("fall", p, 0, 0, 25.2f, Tags.FALL_GUY), V(0, 1, 0), V(10, 2, 1), true);
 		GameObject water = Go("Water", p, 0, -0.5f, 27, Tags.WATER);
 		Box(water, Vector3.zero, V(10, 0.8f, 6), true);
 		Sound(water, "splash", 1.5f);
