@@ -110,7 +110,7 @@ public static partial class Scenes
 		GameObject w = Go(name, bone, 0, y, 0.7f, tag);
 		Box(w, Vector3.zero, V(0.6f, 0.7f, 1.2f), true);
 		Sound(w, "swing", 0.3f);
-		Anim(w, Clip(name + "_swing", 0.3f));
+		Anim(w, Clip(name + "_swing", 0.3f)).playAutomatically = false;
 		var s = Add<GuyWeaponSound>(w);
 		s.hit1 = Snd("weapon_hit1");
 		s.hit2 = Snd("weapon_hit2");

@@ -10,7 +10,7 @@ public static partial class Scenes
 		GameObject go = Go(name, null, x, y, 0);
 		Box(go, Vector3.zero, V(w, h, 0.2f));
 		Rend<MeshRenderer>(go, name.ToLower());
-		Anim(go, Clip("button_press", 0.3f));
+		Anim(go, Clip("button_press", 0.3f)).playAutomatically = false;
 		Sound(go, "button_click", 0.2f);
 		return Add<T>(go);
 	}

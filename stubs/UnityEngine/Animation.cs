@@ -67,6 +67,8 @@ namespace UnityEngine
 
 		/// <summary>Used by states whose clip's wrap mode is Default.</summary>
 		public WrapMode wrapMode;
+		/// <summary>Plays the default clip when the object wakes.</summary>
+		public bool playAutomatically = true;
 
 		/// <summary>The default clip: the one set, else the first added.</summary>
 		public AnimationClip clip

@@ -17,10 +17,22 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool mute;
+		bool muted;
 		public bool loop;
 		public float volume = 1;
 		float time;
+
+		/// <summary>Unmuting a playing source makes it heard, so it prints then.</summary>
+		public bool mute
+		{
+			get { return muted; }
+			set
+			{
+				if (muted && !value && isPlaying)
+					PlayerLoop.Log("sound: " + clip.name + " (" + gameObject.name + ")");
+				muted = value;
+			}
+		}
 
 		/// <summary>True from Play until the clip's length has passed (for ever with loop).</summary>
 		public bool isPlaying { get; private set; }
@@ -32,7 +44,7 @@ namespace UnityEngine
 				return;
 			time = 0;
 			isPlaying = true;
-			if (!mute)
+			if (!muted)
 				PlayerLoop.Log("sound: " + clip.name + " (" + gameObject.name + ")");
 		}
 

@@ -246,6 +246,8 @@ namespace UnityEngine
 		}
 		static void Wake(Component c)
 		{
+			Animation a = c as Animation;
+			if (a != null && a.enabled && a.playAutomatically) a.Play();
 			MonoBehaviour m = c as MonoBehaviour;
 			if (m == null || m.destroyed) return;
 			if (!m.awoken)
