@@ -1,22 +1,14 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class ProfileTests
 {
 	[Fact]
-	public void DeleteProfileDeletesEverySavedValueWhenItStarts()
+	public void DeleteProfileDeletesEverySavedValue()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
-		PlayerLoop.Reset();
-		PlayerPrefs.SetInt(DatasProfile.RUNNING_DISTANCE_BEST, 120);
-		PlayerPrefs.SetString(DatasProfile.USER_NAME, "bob");
-		PlayerLoop.AddScene("delete_profile", () => new GameObject("profile").AddComponent<DeleteProfile>());
-		PlayerLoop.Load("delete_profile");
-		PlayerLoop.Frame();
+		Play.Start("menu", (DatasProfile.RUNNING_DISTANCE_BEST, 120), (DatasProfile.USER_NAME, "bob"));
+		string shown = Play.Run("load delete_profile", "prefs");
+		Assert.Contains("no saved prefs", shown);
 		Assert.Empty(PlayerPrefs.Saved());
 	}
 }
