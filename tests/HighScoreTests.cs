@@ -9,19 +9,11 @@ using UnityEngine;
 /// <summary>The online high scores (job 8) against the score server stand-in, and the name filter.</summary>
 public class HighScoreTests
 {
-	/// <summary>Builds and starts stubs/Leaderboard on a free port; returns the process and its port.</summary>
+	/// <summary>Starts the score server stand-in (built beside the tests) on a free port; returns the process and its port.</summary>
 	static Process StartServer(out int port)
 	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "stubs", "Leaderboard", "Leaderboard.csproj")))
-			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-		string project = Path.Combine(dir, "stubs", "Leaderboard");
-		string outDir = Path.Combine(Path.GetTempPath(), "leaderboard-tests");
-		Process build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q -nologo -o \"" + outDir + "\"") { RedirectStandardOutput = true });
-		build.StandardOutput.ReadToEnd();
-		build.WaitForExit();
-		Assert.Equal(0, build.ExitCode);
-		Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(outDir, "Leaderboard.dll") + "\" 0") { RedirectStandardOutput = true });
+		string dll = Path.Combine(AppContext.BaseDirectory, "Leaderboard.dll");
+		Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" 0") { RedirectStandardOutput = true });
 		string first = server.StandardOutput.ReadLine();
 		port = int.Parse(Regex.Match(first, @"listening on 127\.0\.0\.1:(\d+)").Groups[1].Value);
 		return server;
