@@ -22,7 +22,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public float this[int i]
 		{
 			get { return i == 0 ? x : i == 1 ? y : z; }
@@ -238,7 +237,6 @@ namespace UnityEngine
 		{
 			return new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
 		}
-		public Vector3 MultiplyPoint(Vector3 p) { return MultiplyPoint3x4(p); }
 		public Vector3 MultiplyVector(Vector3 v)
 		{
 			return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z, m10 * v.x + m11 * v.y + m12 * v.z, m20 * v.x + m21 * v.y + m22 * v.z);
@@ -275,7 +273,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
@@ -290,12 +287,6 @@ namespace UnityEngine
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-		public bool Intersects(Bounds o)
-		{
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
-		}
 	}
 
 	/// <summary>Only needed as a type: FX_Wave names it in RequireComponent.</summary>

@@ -52,11 +52,6 @@ namespace UnityEngine
 			return (Object[])typed;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			Transform t = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
-			return Instantiate(original, t.position, t.rotation);
-		}
 		/// <summary>Clones the object with its children and components and returns the clone of what
 		/// was passed (a GameObject or one of its components).</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public sealed class Transform : Component, IEnumerable
 	{
 		Vector3 localPos;
@@ -42,10 +40,6 @@ namespace UnityEngine
 			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		/// <summary>Setting the parent keeps the world pose.</summary>
 		public Transform parent
@@ -78,19 +72,15 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		/// <summary>Moves along the object's own axes.</summary>
 		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
 		public void LookAt(Vector3 target)
 		{
 			Vector3 d = target - position;
 			if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
-		public void LookAt(Transform target) { LookAt(target.position); }
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		/// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
