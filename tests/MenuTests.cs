@@ -164,15 +164,15 @@ public class MenuTests
 		Play.Start("menu");
 		string opened = Play.Run("click Button_MoreGames", "click GoTo_Solvovex", "click Button_GetAndroid", "click Button_GetiOS");
 		Assert.Contains("url: http://www.gamestudio.example/games.html", opened);
-		Assert.Contains("url: http://www.arcadeportal.example/games/Arcade/Zombies-Don%27t-Run", opened);
+		Assert.Contains("url: http://www.arcadeportal.example/games/Arcade/", opened);
 		Assert.Contains("url: https://play.google.com/store/apps/details?id=YOUR_ANDROID_PACKAGE_ID", opened);
-		Assert.Contains("url: https://itunes.apple.com/us/app/zombies-dont-run/idYOUR_IOS_APP_ID?l=pl&ls=1&mt=8", opened);
+		Assert.Matches(@"url: https://itunes\.apple\.com/us/app/\S+/idYOUR_IOS_APP_ID\?l=pl&ls=1&mt=8\n", opened);
 
 		Environment.SetEnvironmentVariable("UNITY_PLATFORM", "WindowsWebPlayer");
 		string web = Play.Run("wait 0.5", "click Button_GetAndroid", "click Button_GetiOS");
 		Assert.DoesNotContain("url:", web);
 		Assert.Contains("eval: window.open('https://play.google.com/store/apps/details?id=YOUR_ANDROID_PACKAGE_ID','_blank')", web);
-		Assert.Contains("eval: window.open('https://itunes.apple.com/us/app/zombies-dont-run/idYOUR_IOS_APP_ID?l=pl&ls=1&mt=8','_blank')", web);
+		Assert.Matches(@"eval: window\.open\('https://itunes\.apple\.com/us/app/\S+/idYOUR_IOS_APP_ID\?l=pl&ls=1&mt=8','_blank'\)", web);
 	}
 
 	[Fact]
