@@ -26,7 +26,6 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		internal AnimationClip clip;
-		internal List<Transform> mixing = new List<Transform>();
 		bool playing;
 
 		public string name { get; }
@@ -52,9 +51,9 @@ namespace UnityEngine
 			wrapMode = clip.wrapMode;
 		}
 
+		/// <summary>There is no pose to mix, so nothing is kept.</summary>
 		public void AddMixingTransform(Transform mix, bool recursive = true)
 		{
-			mixing.Add(mix);
 		}
 	}
 

@@ -5,20 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width { get; protected set; }
-		public int height { get; protected set; }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		/// <summary>Host: an image of that size; the host sets its name.</summary>
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
+		/// <summary>Host: a blank placeholder image; the host sets its name.</summary>
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Material : Object
