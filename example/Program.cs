@@ -157,9 +157,47 @@ public static class Host
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) rot ({4:0}, {5:0}, {6:0}) {7}{8}{9}",
 				name, p.x, p.y, p.z, e.x, e.y, e.z, go.activeInHierarchy ? "active" : "inactive",
 				on.Count > 0 ? ": " + string.Join(", ", on) : "", off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
+			foreach (Component c in live.Where(c => c.gameObject == go))
+			{
+				string look = Look(c);
+				if (look != null)
+					Console.WriteLine("  " + c.GetType().Name + ": " + look);
+			}
 		}
 		if (!any)
 			Console.WriteLine("no object " + name);
+	}
+
+	/// <summary>What the screen would show of a renderer, light, animation, audio source or mesh
+	/// filter; null for other components.</summary>
+	static string Look(Component c)
+	{
+		var ci = CultureInfo.InvariantCulture;
+		if (c is Renderer r)
+		{
+			Material m = r.sharedMaterial;
+			if (m == null)
+				return "no material";
+			Vector2 o = m.GetTextureOffset("_MainTex");
+			return "material " + m.name + ", texture " + (m.mainTexture != null ? m.mainTexture.name : "none")
+				+ (o.x != 0 || o.y != 0 ? string.Format(ci, ", offset ({0:0.000}, {1:0.000})", o.x, o.y) : "");
+		}
+		if (c is Light l)
+			return string.Format(ci, "intensity {0:0.00}", l.intensity);
+		if (c is Animation a)
+		{
+			var playing = a.Cast<AnimationState>().Where(s => s.enabled).Select(s => string.Format(ci, "{0} at {1:0.00}", s.name, s.time)).ToList();
+			return playing.Count > 0 ? "playing " + string.Join(", ", playing) : "not playing";
+		}
+		if (c is AudioSource s)
+			return string.Format(ci, "clip {0}, volume {1:0.00}, {2}{3}", s.clip != null ? s.clip.name : "none", s.volume,
+				s.isPlaying ? "playing" : "stopped", s.mute ? ", muted" : "");
+		if (c is MeshFilter f)
+		{
+			Vector3[] v = f.sharedMesh != null ? f.sharedMesh.vertices : new Vector3[0];
+			return v.Length == 0 ? "0 vertices" : string.Format(ci, "{0} vertices, y {1:0.00} to {2:0.00}", v.Length, v.Min(x => x.y), v.Max(x => x.y));
+		}
+		return null;
 	}
 
 	static void Prefs()

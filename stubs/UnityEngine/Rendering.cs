@@ -60,6 +60,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The first material as given, not copied.</summary>
+		public Material sharedMaterial
+		{
+			get { return mats.Length > 0 ? mats[0] : null; }
+		}
+
 		public Material[] materials
 		{
 			get
