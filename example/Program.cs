@@ -149,20 +149,19 @@ public static class Host
 			Vector3 p = go.transform.position, e = go.transform.eulerAngles;
 			var on = new List<string>();
 			var off = new List<string>();
+			var looks = new List<string>();
 			foreach (Component c in live.Where(c => c.gameObject == go && !(c is Transform)))
 			{
 				bool enabled = c is Behaviour b ? b.enabled : c is Collider col ? col.enabled : c is Renderer r ? r.enabled : true;
 				(enabled ? on : off).Add(c.GetType().Name);
+				string look = Look(c);
+				if (look != null)
+					looks.Add("  " + c.GetType().Name + ": " + look);
 			}
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.00}, {2:0.00}, {3:0.00}) rot ({4:0}, {5:0}, {6:0}) {7}{8}{9}",
 				name, p.x, p.y, p.z, e.x, e.y, e.z, go.activeInHierarchy ? "active" : "inactive",
 				on.Count > 0 ? ": " + string.Join(", ", on) : "", off.Count > 0 ? "; disabled: " + string.Join(", ", off) : ""));
-			foreach (Component c in live.Where(c => c.gameObject == go))
-			{
-				string look = Look(c);
-				if (look != null)
-					Console.WriteLine("  " + c.GetType().Name + ": " + look);
-			}
+			looks.ForEach(Console.WriteLine);
 		}
 		if (!any)
 			Console.WriteLine("no object " + name);
