@@ -27,7 +27,7 @@ public class Fx_ColliView : MonoBehaviour
 				Gizmos.color = colorAny;
 			
 			Gizmos.matrix = n.localToWorldMatrix;
-			Gizmos.DrawCube ( Vector3.zero, collider.size);
+			Gizmos.DrawCube ( collider.center, collider.size);
 		}
 		
 	}

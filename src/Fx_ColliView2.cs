@@ -27,6 +27,8 @@ public class Fx_ColliView2 : MonoBehaviour
 	{
 		foreach ( Transform n in transform)
 		{
+			if (n.GetComponent<BoxCollider>()==null)
+				continue;
 
 			MeshFilter renderer = n.gameObject.GetComponent<MeshFilter>();
 			if ( renderer == null ) 

@@ -286,6 +286,13 @@ public class GameTests
 		Assert.NotEqual(sign, Play.Run("find sign"));
 		Assert.Equal(4, Seen.On<MeshFilter>("fall").mesh.vertices.Length);
 		Assert.StartsWith("colli_view", Seen.On<MeshRenderer>("fall").material.name);
+		GameObject view = new GameObject("view");	// a child with no box collider before one with
+		new GameObject("label").transform.parent = view.transform;
+		BoxCollider box = new GameObject("box").AddComponent<BoxCollider>();
+		box.transform.parent = view.transform;
+		view.AddComponent<Fx_ColliView2>();
+		Play.Run("wait 0.1");
+		Assert.Equal(4, box.GetComponent<MeshFilter>().mesh.vertices.Length);
 
 		Play.Start("menu");
 		Animation zombie = Seen.On<Animation>("BgZombe");
@@ -308,8 +315,8 @@ public class GameTests
 		Assert.True(Seen.Gone(preview));
 
 		drawn = Play.Run("edit game_roofrunner", "gizmos");
-		Assert.Contains("cube (300, 0, 12) size (10, 1, 24) color (0, 0, 1, 0.2)", drawn);	// ground, blue
-		Assert.Contains("cube (300, 0, 25.2) size (10, 2, 1) color (1, 1, 0, 0.2)", drawn);	// fall, yellow
+		Assert.Contains("cube (300, -0.5, 12) size (10, 1, 24) color (0, 0, 1, 0.2)", drawn);	// ground, blue
+		Assert.Contains("cube (300, 1, 25.2) size (10, 2, 1) color (1, 1, 0, 0.2)", drawn);	// fall, yellow
 		Assert.Contains("cube (300, -0.5, 27) size (10, 0.8, 6) color (0.1, 1, 0, 0.2)", drawn);	// any other
 	}
 }
