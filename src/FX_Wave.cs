@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[RequireComponent (typeof(Plane))]
+[RequireComponent (typeof(MeshFilter))]
 [AddComponentMenu("Scripts/FX/FX_Wave")]
 public class FX_Wave : MonoBehaviour
 {

@@ -18,7 +18,7 @@ public class GroundAddBg : MonoBehaviour{
 		}
 		
 		while(tmpBgs.Count>0){
-			r=UnityEngine.Random.Range(0,tmpBgs.Count-1);
+			r=UnityEngine.Random.Range(0,tmpBgs.Count);
 			bgsList.Add(tmpBgs[r]);
 			tmpBgs.RemoveAt(r);
 			if(tmpBgs.Count<=1) break;
@@ -52,7 +52,7 @@ public class GroundAddBg : MonoBehaviour{
 			bgsList.RemoveAt(0);
 			ngb=Instantiate(b,new Vector3(0,0,gbp.z),Quaternion.identity) as GroundBg;
 			startBg=ngb;
-			bgsList.Insert(UnityEngine.Random.Range(2,bgsList.Count-1),b);
+			bgsList.Insert(UnityEngine.Random.Range(2,bgsList.Count+1),b);
 			gbp=startBg.LockerPositon;
 		}
 	}

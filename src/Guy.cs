@@ -327,7 +327,7 @@ public class Guy : MonoBehaviour
 
 		if (c.gameObject.tag == Tags.ZOMBIE) { 	//если не атакует - получает урон от лета
 			if (inviolability <= 0 && state == States.run) {	// если в атаке = вдруг не встал как полагается
-				if (!anim.IsPlaying ("guy_punch_l") || !anim.IsPlaying ("guy_punch_r")) {
+				if (!anim.IsPlaying ("guy_punch_l") && !anim.IsPlaying ("guy_punch_r")) {
 					anim.Play ("guy_hit");
 					state = States.hit;
 				}

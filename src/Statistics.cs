@@ -73,7 +73,7 @@ public class Statistics : MonoBehaviour {
         
         GUI.color = Color.white;
         // TimeSpan normalises the summed seconds, so 3725 seconds shows as 01:02:05.
-        GUI.Label ( txtTime,   string.Format("{0:00}:{1:00}:{2:00}", statTime.Hours, statTime.Minutes, statTime.Seconds ) );
+        GUI.Label ( txtTime,   string.Format("{0:00}:{1:00}:{2:00}", (int) statTime.TotalHours, statTime.Minutes, statTime.Seconds ) );
         GUI.Label ( txtRunner, string.Format("{0}", statRunner) ); 
         GUI.Label ( txtSplater, string.Format("{0}", statSplatter) ); 
         GUI.Label ( txtRoof, string.Format("{0}", statRoof) ); 

@@ -52,7 +52,7 @@ public class StuffThink : MonoBehaviour {
             o.enabled = true;
             Destroy ( gameObject );
         } else {
-            if( audio ) audio.Play();
+            if( audio && PlayerPrefs.GetInt ( DatasProfile.SOUND_MUTE ) == 0 ) audio.Play();
             rigidbody.isKinematic = false;
             rigidbody.useGravity = true;
             rigidbody.AddForce( Vector3.up * 15f + Vector3.forward *155, ForceMode.Impulse ); 

@@ -289,9 +289,6 @@ namespace UnityEngine
 		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 	}
 
-	/// <summary>Only needed as a type: FX_Wave names it in RequireComponent.</summary>
-	public struct Plane { }
-
 	public static partial class Mathf
 	{
 		public const float PI = (float)Math.PI;
