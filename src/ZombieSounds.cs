@@ -36,7 +36,7 @@ public class ZombieSounds : MonoBehaviour {
     public void PlayDie() {
         // Range gives 0 to 19. Values 0 to 6 pick die1 (35%), 7 to 12 pick die2 (30%) and 13 to 19
         // pick die3 (35%).
-        int rand = UnityEngine.Random.Range ( 0, 20 );
+        int rand = Random.Range ( 0, 20 );
         if( rand <= 6 ) {
             PlayDie1();
         } else if( rand <= 12 ) {
@@ -75,7 +75,7 @@ public class ZombieSounds : MonoBehaviour {
     }
     public void PlayTouch() {
         // Same split as PlayDie: 35%, 30% and 35% for touch1, touch2 and touch3.
-        int rand = UnityEngine.Random.Range ( 0, 20 );
+        int rand = Random.Range ( 0, 20 );
         if( rand <= 6 ) {
             PlayTouch1();
         } else if( rand <= 12 ) {

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
 /// Drives one enemy that idles until the object tagged as the player comes within eyeDistance, then
 /// runs at it and shoves against it on contact. Update finds and caches the player's transform,
@@ -7,26 +10,26 @@
 /// destroys the enemy. PauseGame and NoPauseGame freeze and restore the rigidbody and the playing
 /// clip speeds through animsPaused.
 /// </summary>
-public class Zombie_side : UnityEngine.MonoBehaviour {
-    private UnityEngine.GameObject guy;
-    private UnityEngine.Transform guyForm;
-    private UnityEngine.Transform form;
-    private UnityEngine.Rigidbody body;
-    private UnityEngine.Animation anims;
+public class Zombie_side : MonoBehaviour {
+    private GameObject guy;
+    private Transform guyForm;
+    private Transform form;
+    private Rigidbody body;
+    private Animation anims;
     private GuyAttack guyAttack;
     private Guy guyG;
     private bool destroyMe = false;
     private bool pauseGame = false;
     private bool isWakeUp = false;
 
-    public UnityEngine.AnimationClip animStand;
-    public UnityEngine.AnimationClip animMove;
-    public UnityEngine.AnimationClip animHit;
+    public AnimationClip animStand;
+    public AnimationClip animMove;
+    public AnimationClip animHit;
     public ZombieParts zombieParts;
     /// <summary>
     /// Holds each clip that was playing at pause time with its speed; NoPauseGame empties it.
     /// </summary>
-    private System.Collections.Generic.LinkedList<Guy.AnimPause> animsPaused = new System.Collections.Generic.LinkedList<Guy.AnimPause>();
+    private LinkedList<Guy.AnimPause> animsPaused = new LinkedList<Guy.AnimPause>();
 
     public float speedMove = 4f;
     public float eyeDistance = 14f;
@@ -38,13 +41,13 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
     /// Draws the sight radius used by Update's chase test.
     /// </summary>
     public void OnDrawGizmosSelected() {
-        UnityEngine.Transform form = this.transform;
-        UnityEngine.Vector3 pos = form.position;
+        Transform form = this.transform;
+        Vector3 pos = form.position;
 
-        UnityEngine.Gizmos.color = UnityEngine.Color.blue;
-        UnityEngine.Gizmos.DrawWireSphere(pos, eyeDistance);
+        Gizmos.color = Color.blue;
+        Gizmos.DrawWireSphere(pos, eyeDistance);
     }
-    public void SetGuy(UnityEngine.GameObject g) {
+    public void SetGuy(GameObject g) {
         // Clears destroyMe so that OnTriggerStay can break this enemy again.
         enabled = true;
         destroyMe = false;
@@ -64,8 +67,8 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         anims.Play(animStand.name);
         // Each enemy gets its own clip tempo within ±30%: with 2.5 the speed falls between 1.75
         // and 3.25.
-        anims[animMove.name].speed = UnityEngine.Random.Range(animMoveSpeed * 0.7f, animMoveSpeed * 1.3f);
-        anims[animStand.name].speed = UnityEngine.Random.Range(animStandSpeed * 0.7f, animStandSpeed * 1.3f);
+        anims[animMove.name].speed = Random.Range(animMoveSpeed * 0.7f, animMoveSpeed * 1.3f);
+        anims[animStand.name].speed = Random.Range(animStandSpeed * 0.7f, animStandSpeed * 1.3f);
 
         pauseGame = false;
         isWakeUp = false;
@@ -78,7 +81,7 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         // The player may not exist yet, so the search repeats each frame until it does; nothing
         // below runs before that.
         if (guy == null) {
-            guy = UnityEngine.GameObject.FindWithTag(Tags.GUY);
+            guy = GameObject.FindWithTag(Tags.GUY);
             if (guy == null) {
                 return;
             }
@@ -89,7 +92,7 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         if (pauseGame) {
             return;
         }
-        UnityEngine.Vector3 distVector = guyForm.position - form.position;
+        Vector3 distVector = guyForm.position - form.position;
         float dist = distVector.magnitude;
         // While the hit clip plays, neither velocity nor clip is changed, so a shove finishes
         // before the chase resumes.
@@ -126,7 +129,7 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
     /// Столкновение с Го
     /// </summary>
     /// <param name="c"></param>
-    public void OnCollisionStay(UnityEngine.Collision c) {
+    public void OnCollisionStay(Collision c) {
         string collisionTag = c.gameObject.tag;
         if (collisionTag == Tags.GUY) {
             if (!anims.IsPlaying(animHit.name)) {
@@ -137,8 +140,8 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
 
             }
             // отталкивание от Го
-            UnityEngine.Vector3 dist;
-            UnityEngine.Vector3 v = c.gameObject.transform.position - form.position;
+            Vector3 dist;
+            Vector3 v = c.gameObject.transform.position - form.position;
             dist = v.normalized;
             // Only the world-x part of the unit direction is kept, and Translate applies it along
             // the enemy's own x axis, 0.35 per physics step.
@@ -156,7 +159,7 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
     /// Столкновение с ударом Го
     /// </summary>
     /// <param name="c"></param>
-    public void OnTriggerStay(UnityEngine.Collider c) {
+    public void OnTriggerStay(Collider c) {
         // Stops a second trigger in the same step from spawning parts twice.
         if (destroyMe) {
             return;
@@ -185,11 +188,11 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         }
         if (destroyMe) {
             // спаунимся запчасти
-            ZombieParts parts = UnityEngine.Object.Instantiate(zombieParts, transform.position, transform.rotation) as ZombieParts;
+            ZombieParts parts = Instantiate(zombieParts, transform.position, transform.rotation) as ZombieParts;
             // The parts take the hit collider's position, the force and the unit direction from
             // the player to the enemy.
             parts.Hit(c.transform.position, forceAttack, (transform.position - guy.transform.position).normalized);
-            UnityEngine.Object.Destroy(gameObject);
+            Destroy(gameObject);
         }
 
     }
@@ -201,7 +204,7 @@ public class Zombie_side : UnityEngine.MonoBehaviour {
         if (anims == null) {
             return;
         }
-        foreach (UnityEngine.AnimationState state in anims) {
+        foreach (AnimationState state in anims) {
             if (anims.IsPlaying(state.name)) {
                 // Saves the speed before zeroing it, so NoPauseGame can restore each playing clip
                 // exactly.
