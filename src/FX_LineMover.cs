@@ -107,10 +107,10 @@ public class FX_LineMover : MonoBehaviour
 		
 		// firstPosition becomes the swing centre, one amplitude off the start; with speed 0 the
 		// sign is negative.
-		float el1=speed>0?1:-1;
-		float elcos2=dystans*el1;
-		firstPosition.x += (direct==DirectMove.horizontal || direct==DirectMove.both)? elcos2:0 ;
-		firstPosition.y += (direct==DirectMove.vertical || direct==DirectMove.both)? elcos2:0 ;
+		float side=speed>0?1:-1;
+		float centreOffset=dystans*side;
+		firstPosition.x += (direct==DirectMove.horizontal || direct==DirectMove.both)? centreOffset:0 ;
+		firstPosition.y += (direct==DirectMove.vertical || direct==DirectMove.both)? centreOffset:0 ;
 	}
 	Vector3 lineMoveSpeed;
 	
@@ -140,13 +140,13 @@ public class FX_LineMover : MonoBehaviour
 			}
 			else
 			{
-				float el2=Mathf.Cos(toRadians*alfa)*dystans;
-				Vector3 elVec3=new Vector3((direct==DirectMove.horizontal || direct==DirectMove.both)? el2:0 ,
-				                           (direct==DirectMove.vertical || direct==DirectMove.both)? el2:0,
-				                           0);
+				float swing=Mathf.Cos(toRadians*alfa)*dystans;
+				Vector3 swingOffset=new Vector3((direct==DirectMove.horizontal || direct==DirectMove.both)? swing:0 ,
+				                                (direct==DirectMove.vertical || direct==DirectMove.both)? swing:0,
+				                                0);
 				
-				Vector3 currentPos=firstPosition+elVec3;
-				currentSpeed=elVec3;
+				Vector3 currentPos=firstPosition+swingOffset;
+				currentSpeed=swingOffset;
 				transform.position=currentPos;
 				// speed here is in degrees per second of the cosine phase.
 				alfa+=speed*Time.deltaTime;

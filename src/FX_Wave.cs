@@ -36,9 +36,9 @@ public class FX_Wave : MonoBehaviour
 			v = mBaseVercs[i];
 			// Treats the vertex list as rows of border.x vertices; border must be set to the grid
 			// size, and edge rows and columns keep their height.
-			int challv=(int)(i/border.x);
-			int lenv=(int)(i-(int)(challv*border.x));
-			if(challv==0 || challv==border.y-1 || lenv==0 || lenv==border.x-1)
+			int row=(int)(i/border.x);
+			int column=(int)(i-(int)(row*border.x));
+			if(row==0 || row==border.y-1 || column==0 || column==border.x-1)
 				continue;
 			v.y = Mathf.PerlinNoise(time + (v.x + 0) * wavesScale.x, time2 + (v.z + 0) * wavesScale.y) * scale;
 			mBaseVercs[i] = v;

@@ -30,19 +30,19 @@ public class Fx_ColliView2 : MonoBehaviour
 			if (n.GetComponent<BoxCollider>()==null)
 				continue;
 
-			MeshFilter renderer = n.gameObject.GetComponent<MeshFilter>();
-			if ( renderer == null ) 
+			MeshFilter meshFilter = n.gameObject.GetComponent<MeshFilter>();
+			if ( meshFilter == null ) 
 			{
-			    renderer = n.gameObject.AddComponent(typeof(MeshFilter)) as MeshFilter;
+			    meshFilter = n.gameObject.AddComponent(typeof(MeshFilter)) as MeshFilter;
 			}
 			
 			
-			MeshRenderer rendererm = n.gameObject.GetComponent<MeshRenderer>();
-			if ( rendererm == null ) 
+			MeshRenderer meshRenderer = n.gameObject.GetComponent<MeshRenderer>();
+			if ( meshRenderer == null ) 
 			{
-			    rendererm = n.gameObject.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
+			    meshRenderer = n.gameObject.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
 			}
-			rendererm.material = mat;
+			meshRenderer.material = mat;
 			
 			Mesh m = new Mesh();
 			m.Clear();
@@ -66,7 +66,7 @@ public class Fx_ColliView2 : MonoBehaviour
 			m.RecalculateNormals();
 			m.Optimize();									
 						
-			renderer.mesh = m;
+			meshFilter.mesh = m;
 		}
 	}
 }

@@ -227,16 +227,16 @@ public class GUIGameOver : MonoBehaviour
 		string txt = null;
 		if (lvlName == "game_runner")
 		{
-			var bestDistance = PlayerPrefs.GetInt( DatasProfile.RUNNING_DISTANCE_CURENT);
+			var distance = PlayerPrefs.GetInt( DatasProfile.RUNNING_DISTANCE_CURENT);
 			var mask = "I ran {0} meters in Zombies Don't Run game. Try to beat that ! ";
-			txt = string.Format( mask, bestDistance);
+			txt = string.Format( mask, distance);
 		}
 		else
 		   if (lvlName == "game_splatter")
 		{
-			var bestDistance = PlayerPrefs.GetInt( DatasProfile.SPLATTE_COUNT_CURENT);
+			var kills = PlayerPrefs.GetInt( DatasProfile.SPLATTE_COUNT_CURENT);
 			var mask = "I killed {0} zombies in Zombies Don't Run game. Try to beat that ! ";
-			txt = string.Format( mask, bestDistance);
+			txt = string.Format( mask, kills);
 		}
 		
 		string url = string.Format( mask0, txt, twt);

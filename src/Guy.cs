@@ -201,19 +201,19 @@ public class Guy : MonoBehaviour
 		if (stopTime > 0) {stopTime -= Time.deltaTime; return;}
 
 		if (state == States.slide) {
-			Vector3 v8 = controller.velocity;
-			v8.z = MAX_SPEED_OZ;
-			controller.velocity = v8;
+			Vector3 slideVelocity = controller.velocity;
+			slideVelocity.z = MAX_SPEED_OZ;
+			controller.velocity = slideVelocity;
 
-			Vector3 a9 = tform.position;	//за пределы трассы нельзя 0_о
-			if (a9.x < -maxOxMove) {
-				a9.x = -maxOxMove;
+			Vector3 slidePos = tform.position;	//за пределы трассы нельзя 0_о
+			if (slidePos.x < -maxOxMove) {
+				slidePos.x = -maxOxMove;
 			}
 			else
-			if (a9.x > maxOxMove){
-				a9.x = maxOxMove;
+			if (slidePos.x > maxOxMove){
+				slidePos.x = maxOxMove;
 			}
-			tform.position = a9;
+			tform.position = slidePos;
 			return;
 		}
 
@@ -269,15 +269,15 @@ public class Guy : MonoBehaviour
 				if (Input.GetKey (KeyCode.UpArrow) || gui.IsJump) {
 					if (!anim.IsPlaying ("guy_punch_l") && !anim.IsPlaying ("guy_punch_r")) {
 						state = States.jump;
-						Vector3 V7 = controller.velocity;
-						V7.y = SPEED_JUMP_CHANGE;
+						Vector3 jumpVelocity = controller.velocity;
+						jumpVelocity.y = SPEED_JUMP_CHANGE;
 						anim.CrossFade ("guy_jump_up", 0.05f);
 						anim.PlayQueued ("guy_jump_down");
 						capsule.height	= 1f;
 						capsule.center	= new Vector3 (capsule.center.x, 1.3f, 0);
 						slideJumpTime	= (animJumpUp.length / animJumpUp.speed + animJumpDown.length / animJumpDown.speed) * 0.95f;
 
-						controller.velocity = V7;
+						controller.velocity = jumpVelocity;
 						SendMessage ("PlayJump");
 					}
 				}

@@ -155,10 +155,10 @@ public class GuyGUI : MonoBehaviour
 		
 		GUI.skin = skin;
 		
-		Color c2 = Color.black;
-		c2.a = 1f * colorAlfaCount;
+		Color textColor = Color.black;
+		textColor.a = 1f * colorAlfaCount;
 
-		GUI.color = c2;
+		GUI.color = textColor;
 		GUIUtility.RotateAroundPivot(6, Vector2.zero);
 		GUI.Label(txtPos, string.Format (" {0}", (int) (transform.position.z - firstDistance.z)));
 

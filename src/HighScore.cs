@@ -207,7 +207,7 @@ public class HighScore : MonoBehaviour
 	private string CheckText(string txt)
 	{
 		char[] chrs = txt.ToCharArray();
-		char[] chrs2 = new char[30];
+		char[] kept = new char[30];
 
 		int count = 0;
 		int c = -1;
@@ -216,16 +216,16 @@ public class HighScore : MonoBehaviour
 			c = chrs[i];
 			
 			if((c >= 48 && c <= 57) || (c >= 65 && c <= 90) || (c >= 97 && c <= 122)) {
-				chrs2[count++] = chrs[i];
+				kept[count++] = chrs[i];
 			} else
 				if(chrs[i] == ' ' || chrs[i] == '_')
-					chrs2[count++] = '_';
+					kept[count++] = '_';
 			
-			if(count >= chrs2.Length)
+			if(count >= kept.Length)
 				break;
 		}
 		
-		return new string(chrs2, 0, count);
+		return new string(kept, 0, count);
 	}
 
 	private WWW CheckTheBest(string bobmarkList, string setLastWrite, int best, int lastSave)
@@ -249,14 +249,14 @@ public class HighScore : MonoBehaviour
 	{
 		Debug.Log ("www: " + w.url);
 		
-		string[] s = w.text.Split('\n');
-		string[] s2 = null;
+		string[] lines = w.text.Split('\n');
+		string[] fields = null;
 		
-		for (int i = 0, countS = s.Length; i < countS; i++) {
-			s2 = s[i].Split(':');
+		for (int i = 0, countS = lines.Length; i < countS; i++) {
+			fields = lines[i].Split(':');
 			
-			if(s2.Length == 2)
-				scoreList[indexList].Add (new Score(s2[0], int.Parse (s2[1])));
+			if(fields.Length == 2)
+				scoreList[indexList].Add (new Score(fields[0], int.Parse (fields[1])));
 		}
 	}
 

@@ -10,9 +10,9 @@ public class Locker_Prision_outBreak : MonoBehaviour
 	// Use this for initialization
 	public void Start ()
 	{
-		int currenKillCount = PlayerPrefs.GetInt(DatasProfile.STAT_RUNNER_DISTANCE);
+		int runnerDistance = PlayerPrefs.GetInt(DatasProfile.STAT_RUNNER_DISTANCE);
 
-		int delta = maxRunnDistance - currenKillCount;
+		int delta = maxRunnDistance - runnerDistance;
 
 		if(delta <= 0) {
 			lockerInfo.SetActive (false);

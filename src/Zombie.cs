@@ -197,11 +197,11 @@ public class Zombie : MonoBehaviour {
         }
         
         if( destroyMe ) {
-            ZombieParts body = (ZombieParts)Instantiate ( zombieParts, transform.position, transform.rotation );
+            ZombieParts parts = (ZombieParts)Instantiate ( zombieParts, transform.position, transform.rotation );
             
             // The parts get the hitter's position, the force and the unit direction from the guy
             // to the zombie.
-            body.Hit ( c.transform.position, force, 
+            parts.Hit ( c.transform.position, force, 
                         (transform.position - guy.transform.position).normalized );
             Destroy(this.gameObject);
         }

@@ -39,9 +39,9 @@ public class ZombieArea : MonoBehaviour {
             for( int i = 0, j = cell.count; i < j; i++ ) {
                 Vector3 pos = new Vector3 ( Random.Range( c1.x, c2.x ), c1.y, Random.Range( c1.z, c2.z ) );
                 
-                GameObject ZZ = Instantiate ( cell.zombie, pos, Quaternion.identity ) as GameObject;
+                GameObject zombie = Instantiate ( cell.zombie, pos, Quaternion.identity ) as GameObject;
                 // DontRequireReceiver lets prefabs without a SetGuy method spawn without errors.
-                ZZ.SendMessage ( "SetGuy", guy, SendMessageOptions.DontRequireReceiver );
+                zombie.SendMessage ( "SetGuy", guy, SendMessageOptions.DontRequireReceiver );
             }
         }
     }
