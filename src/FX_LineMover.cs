@@ -15,7 +15,7 @@ public class FX_LineMover : MonoBehaviour
 	Vector3 firstPosition;
 	Vector3 startPosition;
 	float alfa=0f;
-	static readonly float toRadians=0.017453292f;
+	static readonly float toRadians=Mathf.Deg2Rad;
 	
 	Vector3 currentSpeed=new Vector3();
 	

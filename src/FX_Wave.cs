@@ -40,7 +40,7 @@ public class FX_Wave : MonoBehaviour
 			int column=(int)(i-(int)(row*border.x));
 			if(row==0 || row==border.y-1 || column==0 || column==border.x-1)
 				continue;
-			v.y = Mathf.PerlinNoise(time + (v.x + 0) * wavesScale.x, time2 + (v.z + 0) * wavesScale.y) * scale;
+			v.y = Mathf.PerlinNoise(time + v.x * wavesScale.x, time2 + v.z * wavesScale.y) * scale;
 			mBaseVercs[i] = v;
 		}
 		mMesh.vertices = mBaseVercs;

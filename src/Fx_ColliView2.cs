@@ -19,7 +19,7 @@ public class Fx_ColliView2 : MonoBehaviour
 			
 			Gizmos.color = colorAny;
 			Gizmos.matrix = n.localToWorldMatrix;
-			Gizmos.DrawCube ( Vector3.zero+collider.center, collider.size);
+			Gizmos.DrawCube ( collider.center, collider.size);
 		}
 	}
 	

@@ -122,7 +122,7 @@ public class GUIGameOver : MonoBehaviour
 		if (adm == null)
 		{
 			GameObject go = GameObject.FindWithTag( "adm");
-			adm = (AdmobStarter) go.GetComponent<AdmobStarter>();
+			adm = go.GetComponent<AdmobStarter>();
 		}
 		
 		return adm;
@@ -139,22 +139,18 @@ public class GUIGameOver : MonoBehaviour
 			Touch n = Input.GetTouch(i);
 			Vector2 p = screenPoin + new Vector2( n.position.x, -n.position.y);
 			
-			Rect r;
-			r = backPos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, backPos))
 			{
 				fadeOutBack.enabled = true;
 				animation.Play( "backGame");
 			}
-			r = aganPos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, aganPos))
 			{		
 				fadeOutAgain.enabled = true;
 				animation.Play( "aganGame");
 			}
 			
-			r = sharePos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, sharePos))
 			{		
 				isHitShare = true;
 			}
@@ -165,22 +161,18 @@ public class GUIGameOver : MonoBehaviour
 			Vector2 m = Input.mousePosition;
 			Vector2 p = screenPoin + new Vector2( m.x, -m.y);
 			
-			Rect r;
-			r = backPos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, backPos))
 			{
 				fadeOutBack.enabled = true;
 				animation.Play( "backGame");
 			}
-			r = aganPos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, aganPos))
 			{		
 				fadeOutAgain.enabled = true;
 				animation.Play( "aganGame");
 			}
 			
-			r = sharePos;
-			if (IsContains(p, r)==true)
+			if (IsContains(p, sharePos))
 			{		
 				isHitShare = true;
 			}

@@ -36,7 +36,7 @@ public class Guy : MonoBehaviour
 	private CapsuleCollider	capsule			= null;
 	private float		inviolability	= 0;		//неуязвимость
 	public bool	isInviolability {
-		get { return 	inviolability > 0 ? true : false; }
+		get { return 	inviolability > 0; }
 	}
 
 	public float	killZombie	= 0.15f;

@@ -108,7 +108,7 @@ public class GuyGUI : MonoBehaviour
 		// We use this position to count the distance traveled
 		firstDistance = transform.position;
 		
-		flipVirtualControl = PlayerPrefs.GetInt (DatasProfile.FLIP_VIRTUAL_CONTROL) == 0 ? false : true;
+		flipVirtualControl = PlayerPrefs.GetInt (DatasProfile.FLIP_VIRTUAL_CONTROL) != 0;
 	}
 	
 	// The second type of variable to store the current number of kills
@@ -133,7 +133,7 @@ public class GuyGUI : MonoBehaviour
 		energy.width *= visibleEnergy;
 
 		Color c = Color.white;
-		c.a = 1f * colorAlfaCount;
+		c.a = colorAlfaCount;
 		GUI.color = c;
 		GUI.DrawTexture(imgGuiEPos, imgGuiEnergy);
 		
@@ -156,7 +156,7 @@ public class GuyGUI : MonoBehaviour
 		GUI.skin = skin;
 		
 		Color textColor = Color.black;
-		textColor.a = 1f * colorAlfaCount;
+		textColor.a = colorAlfaCount;
 
 		GUI.color = textColor;
 		GUIUtility.RotateAroundPivot(6, Vector2.zero);

@@ -107,7 +107,7 @@ public class Pendulum : MonoBehaviour
 		{
 			// Maps sin to 0..1, so the swing rests at the midpoint at start and eases at both
 			// ends.
-			float t = (1f + Mathf.Sin(mDAngle * (0.017453292f)))*0.5f;
+			float t = (1f + Mathf.Sin(mDAngle * Mathf.Deg2Rad))*0.5f;
 			Quaternion curRot=Quaternion.Lerp(mFromAngle,mToAngle,t);			
 			
 			Vector3 pos=transform.position;

@@ -77,7 +77,7 @@ public class PendulumTransformRot : MonoBehaviour
 		else
 		{
 			// Sine is eased to 0..1 so the swing slows at -angle and +angle.
-			float t = (1f + Mathf.Sin(mDAngle * (0.017453292f)))*0.5f;
+			float t = (1f + Mathf.Sin(mDAngle * Mathf.Deg2Rad))*0.5f;
 			Quaternion curRot=Quaternion.Lerp(mFromAngle,mToAngle,t);			
 
 			transform.localRotation=curRot;

@@ -13,7 +13,7 @@ public class StuffThink : MonoBehaviour {
     }
     public StuffThinkPart boxPart;
     
-    new GameObject guy;
+    GameObject guy;
     public GameObject Guy{
         set{ guy = value; }
     }
