@@ -16,7 +16,7 @@ public class GroundAdd : MonoBehaviour{
 			if(bp.z>p.z) break;
 			gb=packageBungles.NextBungle;
 			gb.ConnectTo(lastBungle); 	//ISSO CONECTA O NOVO BUNGLE COM O ANTIGO
-			lastBungle=gb; 				//O NOVO BUNGLE AGORA √â O ULTIMO DA FILA
+			lastBungle=gb; 				//O NOVO BUNGLE AGORA É O ULTIMO DA FILA
 			bp=lastBungle.LockerSecond.transform.position;
 		}
 	}

@@ -57,9 +57,8 @@ public class Pendulum : MonoBehaviour
 		mDAngle=0;
 		mFromAngle=Quaternion.Euler(0,0,-angle);
 		mToAngle=Quaternion.Euler(0,0,angle);
-		// speedToPendulum is the period in seconds: phase covers 360 degrees in
-		// 4*speedToPendulum/4, e.g. 1 gives 90 degrees per second... one full swing cycle per
-		// 4*speedToPendulum seconds of phase over 360.
+		// The phase advances 360/(4*speedToPendulum) degrees per second, so one full swing takes
+		// 4*speedToPendulum seconds; 1 gives 90 degrees per second.
 		mSpeed=360f/(speedToPendulum*4);
 
 		mChildFirstPos.Clear();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the game jobs rest on.</summary>
+/// <summary>The rules the game modes rest on.</summary>
 public class GameRuleTests
 {
 	static GameObject Go(string name, float z, GameObject parent = null, string tag = null)

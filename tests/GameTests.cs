@@ -44,7 +44,7 @@ static class Seen
 	}
 }
 
-/// <summary>The game jobs (13 to 24), each through the example's game scenes.</summary>
+/// <summary>The game modes, each through the example's game scenes.</summary>
 public class GameTests
 {
 	[Fact]

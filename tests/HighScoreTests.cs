@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using UnityEngine;
 
-/// <summary>The online high scores (job 8) against the score server stand-in, and the name filter.</summary>
+/// <summary>The online high scores against the score server stand-in, and the name filter.</summary>
 public class HighScoreTests
 {
 	/// <summary>Starts the score server stand-in (built beside the tests) on a free port; returns the process and its port.</summary>

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu jobs through the example's `menu` scene, then the rules they rest on.</summary>
+/// <summary>The menu through the example's `menu` scene, then the rules it rests on.</summary>
 public class MenuTests
 {
 	/// <summary>Starts the menu with the splatter and roof levels open.</summary>
