@@ -52,7 +52,7 @@ public class Guy : MonoBehaviour
 
 	public float stopTime = 2f;		//стоять столько секунд в начале. 
 
-	public List<RigiDigi>	GetDigi (){return rigiDigi;}
+	public List<RagdollPart>	GetRagdollParts (){return ragdollParts;}
 
 	public void OnDrawGizmosSelected () {	//обозначить где можно подбежать
 		Color color = Color.red;
@@ -75,8 +75,8 @@ public class Guy : MonoBehaviour
 		attack 		= AttackHand.left; 
 		gui			= GetComponent<GuyGUI> ();
 
-		RigiDigi.FindDigiDong (rigiDigi, transform.FindChild ("guy anim"), this);		//найти раг кукл
-		RigiDigi.OffDigiDong(rigiDigi);
+		RagdollPart.FindRagdollParts (ragdollParts, transform.FindChild ("guy anim"), this);		//найти раг кукл
+		RagdollPart.RagdollOff(ragdollParts);
 
 		capsule			= (CapsuleCollider)transform.collider;
 		firstCapsuleHeight 		= capsule.height;
@@ -390,8 +390,8 @@ public class Guy : MonoBehaviour
 		hitHandR.enabled			= false;
 		state = States.die;
 		
-		RigiDigi.OnDigiDong (rigiDigi, hit);
-		RigiDigi hat	=  rigiDigi.Find (delegate (RigiDigi obj) {
+		RagdollPart.RagdollOn (ragdollParts, hit);
+		RagdollPart hat	=  ragdollParts.Find (delegate (RagdollPart obj) {
 			string s = obj.form.name;
 			if (s == "guy_hat" || s == "guy_baseball") {
 				return true;
@@ -462,11 +462,11 @@ public class Guy : MonoBehaviour
 	private GameObject meshInviolability;
 
 	//Raged Doll - клас и список
-	public class RigiDigi {
+	public class RagdollPart {
 		public Rigidbody body;
 		public Collider	colli;
 		public Transform form;	//куда парентить
-		public RigiDigi (Rigidbody r, Collider c, Transform f) {
+		public RagdollPart (Rigidbody r, Collider c, Transform f) {
 			this.body = r;
 			this.colli = c;
 			this.form = f;
@@ -476,7 +476,7 @@ public class Guy : MonoBehaviour
 				colli.enabled = value;
 				colli.isTrigger = !value; }
 		}
-		public static void FindDigiDong (List<RigiDigi> list, Transform root, Guy g) {
+		public static void FindRagdollParts (List<RagdollPart> list, Transform root, Guy g) {
 			Rigidbody r = null;
 			Collider c = null;
 			string tag;
@@ -486,7 +486,7 @@ public class Guy : MonoBehaviour
 
 				if (r != null) {
 					c 	= f.GetComponent<Collider>();
-					list.Add (new RigiDigi(r, c, f));
+					list.Add (new RagdollPart(r, c, f));
 				}
 				else {
 					string name = f.name;
@@ -501,22 +501,22 @@ public class Guy : MonoBehaviour
 				}
 								
 				if (f.GetChildCount() > 0) {
-					FindDigiDong (list, f, g);
+					FindRagdollParts (list, f, g);
 				}
 			}
 		}
-		public static void	OffDigiDong (List<RigiDigi> list) {
-			foreach (RigiDigi r in list) {
+		public static void	RagdollOff (List<RagdollPart> list) {
+			foreach (RagdollPart r in list) {
 				r.enable = false;
 			}
 		}
-		public static void 	OnDigiDong (List<RigiDigi> list, Vector3 hit) {
-			foreach (RigiDigi r in list) {
+		public static void 	RagdollOn (List<RagdollPart> list, Vector3 hit) {
+			foreach (RagdollPart r in list) {
 				r.enable = true;
 			}
 		}
 	}
-	private List <RigiDigi>	rigiDigi	= new List<RigiDigi>();
+	private List <RagdollPart>	ragdollParts	= new List<RagdollPart>();
 
 	//hit registration
 	private Collider	hitHandR		= null;

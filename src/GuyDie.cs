@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class GuyDie : MonoBehaviour {
-	private List<Guy.RigiDigi> rig = new List<Guy.RigiDigi>();
+	private List<Guy.RagdollPart> rig = new List<Guy.RagdollPart>();
 	public void Awake () {
 		enabled = false;
 	}
 	public void Start () {
 		transform.FindChild ("Shadow").gameObject.SetActive (false);
-		rig = GetComponent<Guy>().GetDigi ();
-		foreach (Guy.RigiDigi r in rig) {	//одозначиь, че это кукла
+		rig = GetComponent<Guy>().GetRagdollParts ();
+		foreach (Guy.RagdollPart r in rig) {	//одозначиь, че это кукла
 			r.body.angularDrag 	= 3f;
 			r.body.drag 		= 0.25f;
 			r.body.mass 		*= 2;
@@ -61,7 +61,7 @@ public class GuyDie : MonoBehaviour {
 		
 	}
 	public void FixedUpdate () {
-		foreach (Guy.RigiDigi r in rig) {
+		foreach (Guy.RagdollPart r in rig) {
 			string n = r.form.name;
 			if (n == "Bip01 Spine1") {
 				r.body.velocity = Vector3.forward * 30; //чтоб не светился из-за угла
