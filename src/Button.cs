@@ -4,11 +4,11 @@ public class Button : MonoBehaviour
 {
 	public GUIFadeInOut	fadeOut;
 	public delegate void 	Action();
-	public static bool lockButtnos;
+	public static bool lockButtons;
 		
 	public static void HitCheck( Collider c, Action a)
 	{
-		if (lockButtnos)
+		if (lockButtons)
 			return;
 		
 		if( Input.GetMouseButtonDown(0) )

@@ -51,7 +51,7 @@ public class GUIGameOver : MonoBehaviour
 	private AdmobStarter		adm;
 	
 	private int showRunnDistance;
-	private int showSplaetKill;
+	private int showSplatterKill;
 	
 	public static void Draw( Texture2D image, Rect position, float alfa)
 	{	
@@ -87,7 +87,7 @@ public class GUIGameOver : MonoBehaviour
 		
 		string lName = Application.loadedLevelName;
 		showRunnDistance = PlayerPrefs.GetInt( (lName=="game_runner") ? DatasProfile.RUNNING_DISTANCE_CURENT : DatasProfile.ROOF_DISTANCE_CURENT);
-		showSplaetKill = PlayerPrefs.GetInt( DatasProfile.SPLATTE_COUNT_CURENT);
+		showSplatterKill = PlayerPrefs.GetInt( DatasProfile.SPLATTE_COUNT_CURENT);
 	}
 	
 	public void OnDrawGizmos()
@@ -113,7 +113,7 @@ public class GUIGameOver : MonoBehaviour
 		GUI.skin = 	skin;
 		GUI.color = Color.black;
 		GUI.Label( txtYouRunn, string.Format("{0}",showRunnDistance));
-		GUI.Label( txtYouKill, string.Format("{0}",showSplaetKill));
+		GUI.Label( txtYouKill, string.Format("{0}",showSplatterKill));
 
 	}
 	

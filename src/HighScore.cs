@@ -70,7 +70,7 @@ public class HighScore : MonoBehaviour
 		} else
 			noUserName = false;
 		
-		Button.lockButtnos = true;
+		Button.lockButtons = true;
 
 		TakeBestVal ();
 		
@@ -80,7 +80,7 @@ public class HighScore : MonoBehaviour
 
 	public void OnDisable()
 	{
-		Button.lockButtnos = false;
+		Button.lockButtons = false;
 
 		string userName = PlayerPrefs.GetString (DatasProfile.USER_NAME, null);
 		

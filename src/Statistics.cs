@@ -1,6 +1,6 @@
 /*
  * Shows a stats panel with total play time and three saved counters, and closes it on a tap, a
- * click or Escape. OnEnable reads the values from PlayerPrefs once, sets Button.lockButtnos and
+ * click or Escape. OnEnable reads the values from PlayerPrefs once, sets Button.lockButtons and
  * plays the showStats animation. OnGUI then redraws the images and labels every frame in a layout
  * scaled from an 800-unit width. A close request plays exitStats and schedules ExitStat, which
  * disables the component. That stops OnGUI and lets OnDisable clear the button lock.
@@ -80,7 +80,7 @@ public class Statistics : MonoBehaviour {
     }
     
     public void OnEnable(){
-        Button.lockButtnos = true;
+        Button.lockButtons = true;
         animation.Play ( "showStats" );
         isExit = false;
         
@@ -94,7 +94,7 @@ public class Statistics : MonoBehaviour {
         statRoof = PlayerPrefs.GetInt ( DatasProfile.STAT_ROOF_DISTANCE );
     }
     public void OnDisable(){
-        Button.lockButtnos = false;
+        Button.lockButtons = false;
     }
     
     public void OnDrawGizmos(){

@@ -17,7 +17,7 @@ static class Play
 		PlayerLoop.Reset();
 		Screen.width = 800;
 		Screen.height = 480;
-		Button.lockButtnos = false;
+		Button.lockButtons = false;
 		UnityEngine.Random.seed = 1;
 		foreach ((string key, object value) in saved)
 		{
